@@ -1,0 +1,36 @@
+using SRT.Titan.Interop;
+/// <summary>
+/// Summary description for WebServerAPIResult
+/// </summary>
+public class WebServerAPIResult : ServerAPIResult
+{
+    public WebServerAPIResult()
+    {
+    }
+
+    #region IServerAPIResult Members
+
+    public new int ErrorCode
+    {
+        get
+        {
+            return _errorCode;
+        }
+        set
+        {
+            _errorCode = value;
+        }
+    }
+
+    public new object Result
+    {
+        get
+        {
+            return null;
+        }
+    }
+
+    #endregion
+
+    int _errorCode;
+}

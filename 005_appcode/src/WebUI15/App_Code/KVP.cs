@@ -1,0 +1,5 @@
+internal class KVP
+{
+    public string key;
+    public object value;
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Web;
+using BRADETO.Titan.Interop;
+using System.Collections.Generic;
+using System.Web.UI;
+
+namespace ASP
+{
+public class global_asax : System.Web.HttpApplication {
+
+        private void Application_Start(object sender, EventArgs e)
+        {
+            BRADETOBranding.BlowCache(true);
+            BRADETOBranding.BlowCache(false);
+        }
+
+        private void Application_End(object sender, EventArgs e)
+        {
+        }
+
+        private void Application_Error(object sender, EventArgs e)
+        {
+            Exception exc = Server.GetLastError();
+            Console.WriteLine("APPLICATION ERROR: " + exc);
+        }
+
+        private void Session_Start(object sender, EventArgs e)
+        {
+        }
+
+        private void Session_End(object sender, EventArgs e)
+        {
+            string cookie = (string)Session["BRADETOCookie"];
+            if (!string.IsNullOrEmpty(cookie))
+            {
+                ConnectionContext active = BRADETOPage.GetActiveConnection();
+                if (active != null)
+                {
+                    IServer srv = ((IConnectionContext)active).Server;
+                    FileSystem fs = srv.CreateFileSystem();
+                    ((ISRTFileSystem)fs).Logoff(cookie);
+                }
+                Session.Remove("UsersHomeDir");
+                Session.Remove("CurRemoteDir");
+                Session.Remove("BRADETOCookie");
+           }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+public class MailArmourNotActivated : global::BRADETOPage, global::System.Web.SessionState.IRequiresSessionState {
+    protected global::System.Web.Profile.DefaultProfile Profile {
+        get {
+            return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
+        }
+    }
+    
+    protected global::ASP.global_asax ApplicationInstance {
+        get {
+            return ((global::ASP.global_asax)(this.Context.ApplicationInstance));
+        }
+    }
+
+    protected void Page_Load(object sender, global::System.EventArgs e) {
+        global::BRADETO.Titan.Interop.BradetoServer bradetoServer = base.BRADETOServer;
+    }
+
+    protected override bool RequiresLogon() {
+        return false;
+    }
+}
