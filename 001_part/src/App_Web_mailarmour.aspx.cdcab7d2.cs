@@ -10,11 +10,11 @@ using System.Web.UI.WebControls;
 /// <summary>
 /// Logon page for MailArmour recipients.
 /// </summary>
-public class MailArmour : BRADETOPage, System.Web.SessionState.IRequiresSessionState {
+public class MailArmour : SRTPage, System.Web.SessionState.IRequiresSessionState {
 
     protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
     protected global::StyleSheetJs StyleSheet1;
-    protected global::Controls_BRADETOHeaderControl Header1;
+    protected global::Controls_SRTHeaderControl Header1;
     protected global::System.Web.UI.ScriptManager ScriptManager;
     protected global::System.Web.UI.WebControls.Localize LoginTo;
     protected global::System.Web.UI.WebControls.Localize PleaseEnter;
@@ -27,7 +27,7 @@ public class MailArmour : BRADETOPage, System.Web.SessionState.IRequiresSessionS
     protected global::System.Web.UI.WebControls.Button LogonBtn;
     protected global::System.Web.UI.WebControls.Label LogonErrorMessage;
     protected global::System.Web.UI.HtmlControls.HtmlForm form1;
-    protected global::Controls_BRADETOFooterControl footer1;
+    protected global::Controls_SRTFooterControl footer1;
 
     /// <summary>
     /// Profile property.
@@ -65,7 +65,7 @@ public class MailArmour : BRADETOPage, System.Web.SessionState.IRequiresSessionS
 
     protected void LogonBtn_Click(object sender, EventArgs e) {
         try {
-            BRADETO.Titan.Interop.IServer server = BRADETOServer;
+            SRT.Titan.Interop.IServer server = SRTServer;
             int result = MailArmourLogon(EmailAddress.Text, UserPassword.Text, false);
             if (result == 0) {
                 string target = "~/MailArmourMessage.aspx";
@@ -88,10 +88,10 @@ public class MailArmour : BRADETOPage, System.Web.SessionState.IRequiresSessionS
 
     protected void GetMailArmourEmailTo() {
         try {
-            BRADETO.Titan.Interop.FileSystem fileSystem = BRADETOServer.CreateFileSystem();
+            SRT.Titan.Interop.FileSystem fileSystem = SRTServer.CreateFileSystem();
             string mailArmourId = (string)Session["MailArmourID"];
             string sessionId;
-            BRADETO.Titan.Interop.IServerAPIResult apiResult = fileSystem.Logon(mailArmourId, "", "", "MailArmour");
+            SRT.Titan.Interop.IServerAPIResult apiResult = fileSystem.Logon(mailArmourId, "", "", "MailArmour");
             if (apiResult.ErrorCode != 0) {
                 Response.Redirect("~/MailArmourInvalid.aspx");
             } else {
@@ -99,7 +99,7 @@ public class MailArmour : BRADETOPage, System.Web.SessionState.IRequiresSessionS
                 if (fileSystem != null) {
                     apiResult = fileSystem.GetProperties(sessionId, mailArmourId, "MailArmourEmailTo");
                     if (apiResult.ErrorCode == 0) {
-                        BRADETO.Titan.Interop.DataRecord record = apiResult.Result as BRADETO.Titan.Interop.DataRecord;
+                        SRT.Titan.Interop.DataRecord record = apiResult.Result as SRT.Titan.Interop.DataRecord;
                         string emailTo = (string)record["EmailTo"];
                         string initialized = (string)record["Initialized"];
                         Session["EmailTo"] = emailTo;

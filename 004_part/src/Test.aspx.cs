@@ -3,7 +3,7 @@ using System.Timers;
 using System.Security.Policy;
 using System.Net.Mail;
 
-public class Test : BRADETOPage, System.Web.SessionState.IRequiresSessionState
+public class Test : SRTPage, System.Web.SessionState.IRequiresSessionState
 {
 
     protected new System.Web.Profile.DefaultProfile Profile

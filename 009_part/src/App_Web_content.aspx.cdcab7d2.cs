@@ -6,7 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Telerik.Web.UI;
-using BRADETO.Titan.Interop;
+using SRT.Titan.Interop;
 using System.Web.Script.Serialization;
 
 
@@ -61,7 +61,7 @@ internal class Behaviors
     internal bool? addFolder;
 }
 
-public class Content : BRADETOPage, System.Web.SessionState.IRequiresSessionState
+public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
 {
     #region Constants
 
@@ -278,12 +278,12 @@ public class Content : BRADETOPage, System.Web.SessionState.IRequiresSessionStat
                 sCurRemoteDir = (string)this.Session["CurRemoteDir"];
                 if (String.IsNullOrEmpty(sCurRemoteDir))
                 {
-                    IServer sv = BRADETOServer;
+                    IServer sv = SRTServer;
                     FileSystem fs = sv.CreateFileSystem() as FileSystem;
                     if (fs != null)
                     {
                         //get the startup directory from server if isn't stored already
-                        String crt = BRADETOSession;
+                        String crt = SRTSession;
                         fs.GetCWD(crt, out sCurRemoteDir);
                         if (String.IsNullOrEmpty(sCurRemoteDir))
                         {
@@ -296,7 +296,7 @@ public class Content : BRADETOPage, System.Web.SessionState.IRequiresSessionStat
                     }
                     this.CurRemoteDir.Value = sCurRemoteDir;
                     this.Session["UsersHomeDir"] = sCurRemoteDir;
-                    sCurRemoteDir = this.Server.UrlPathEncode(sCurRemoteDir);
+                    sCurRemoteDir = HttpUtility.UrlPathEncode(sCurRemoteDir);
                     Session["CurRemoteDir"] = sCurRemoteDir;
                 }
                 else
@@ -361,10 +361,10 @@ public class Content : BRADETOPage, System.Web.SessionState.IRequiresSessionStat
             behaviors.addFile = (count == 0 && uploadDir.Length == 0);
             behaviors.addFolder = (count == 0);
 
-            IServer sv = BRADETOServer;
+            IServer sv = SRTServer;
             FileSystem fs = sv.CreateFileSystem() as FileSystem;
             string perm = "RWADNMRLI";
-            String crt = BRADETOSession;
+            String crt = SRTSession;
             int error = 0;
             if ((fs == null) || (String.IsNullOrEmpty(crt)))
             {
@@ -478,9 +478,9 @@ public class Content : BRADETOPage, System.Web.SessionState.IRequiresSessionStat
         String perm = "---------";
         try
         {
-            IServer sv = BRADETOServer;
+            IServer sv = SRTServer;
             FileSystem fs = sv.CreateFileSystem() as FileSystem;
-            String crt = BRADETOSession;
+            String crt = SRTSession;
             if (fs != null)
             {
                 fs.GetPermissions(crt, sFileSpec, out perm);
@@ -641,10 +641,10 @@ public class Content : BRADETOPage, System.Web.SessionState.IRequiresSessionStat
     {
         try
         {
-            BRADETO.Titan.Interop.ServerAPIResult status = null;
+            SRT.Titan.Interop.ServerAPIResult status = null;
             this.RemoteContentListView.DataSource =
                 RemoteContentProvider.SelectDirectoryContent(this, ListFilter.All,
-                                                             this.GetCurrentRemoteDirectory(), ref status);
+                                                             this.GetCurrentRemoteDirectory(), out status);
             if (status.ErrorCode == 0)
             {
                 if (bind)
@@ -655,7 +655,7 @@ public class Content : BRADETOPage, System.Web.SessionState.IRequiresSessionStat
             }
             else
             {
-                UpdateErrorMessage(this.BRADETOServer.GetErrorMessage(status.ErrorCode));
+                UpdateErrorMessage(this.SRTServer.GetErrorMessage(status.ErrorCode));
                 if (status.ErrorCode == 5012)
                 {
                     this.CleanupSession();
@@ -792,16 +792,16 @@ public class Content : BRADETOPage, System.Web.SessionState.IRequiresSessionStat
                     string itemPath = fileInfo.Path;
                     if ((fileInfo.Attributes & 1) == 1)
                     {
-                        error = this.BRADETOFileSystem.DeleteFolder(this.BRADETOSession, itemPath, Convert.ToInt32(force));
+                        error = this.SRTFileSystem.DeleteFolder(this.SRTSession, itemPath, Convert.ToInt32(force));
                     }
                     else
                     {
-                        error = this.BRADETOFileSystem.DeleteFile(this.BRADETOSession, itemPath);
+                        error = this.SRTFileSystem.DeleteFile(this.SRTSession, itemPath);
                     }
                     if (error != 0)
                     {
-                        errMsg = this.BRADETOServer.GetErrorMessage(error);
-                        UpdateErrorMessage(this.BRADETOServer.GetErrorMessage(error));
+                        errMsg = this.SRTServer.GetErrorMessage(error);
+                        UpdateErrorMessage(this.SRTServer.GetErrorMessage(error));
                         if (error == 5012)
                         {
                             this.CleanupSession();

@@ -1,6 +1,6 @@
 using System;
 using System.Web;
-using BRADETO.Titan.Interop;
+using SRT.Titan.Interop;
 using System.Collections.Generic;
 using System.Web.UI;
 
@@ -10,8 +10,8 @@ public class global_asax : System.Web.HttpApplication {
 
         private void Application_Start(object sender, EventArgs e)
         {
-            BRADETOBranding.BlowCache(true);
-            BRADETOBranding.BlowCache(false);
+            SRTBranding.BlowCache(true);
+            SRTBranding.BlowCache(false);
         }
 
         private void Application_End(object sender, EventArgs e)
@@ -30,10 +30,10 @@ public class global_asax : System.Web.HttpApplication {
 
         private void Session_End(object sender, EventArgs e)
         {
-            string cookie = (string)Session["BRADETOCookie"];
+            string cookie = (string)Session["SRTCookie"];
             if (!string.IsNullOrEmpty(cookie))
             {
-                ConnectionContext active = BRADETOPage.GetActiveConnection();
+                ConnectionContext active = SRTPage.GetActiveConnection();
                 if (active != null)
                 {
                     IServer srv = ((IConnectionContext)active).Server;
@@ -42,7 +42,7 @@ public class global_asax : System.Web.HttpApplication {
                 }
                 Session.Remove("UsersHomeDir");
                 Session.Remove("CurRemoteDir");
-                Session.Remove("BRADETOCookie");
+                Session.Remove("SRTCookie");
            }
         }
     }

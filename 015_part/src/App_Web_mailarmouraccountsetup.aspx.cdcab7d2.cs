@@ -6,10 +6,10 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using BRADETO.Titan.Interop;
+using SRT.Titan.Interop;
 
 
-public partial class MailArmourAccountSetup : BRADETOPage {
+public partial class MailArmourAccountSetup : SRTPage {
 
     /// <summary>
     /// Head1 control.
@@ -144,7 +144,7 @@ public partial class MailArmourAccountSetup : BRADETOPage {
     /// Auto-generated field.
     /// To modify move field declaration from designer file to code-behind file.
     /// </remarks>
-    protected global::Controls_BRADETOFooterControl footer1;
+    protected global::Controls_SRTFooterControl footer1;
 
     /// <summary>
     /// Profile property.

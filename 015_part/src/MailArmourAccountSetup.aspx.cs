@@ -6,14 +6,14 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.Profile;
-using BRADETO.Titan.Interop;
+using SRT.Titan.Interop;
 
-public partial class MailArmourAccountSetup : BRADETOPage
+public partial class MailArmourAccountSetup : SRTPage
 {
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        IServer server = BRADETOServer;
+        IServer server = SRTServer;
         int iSecurityPhraseEnabled = 0;
 
         if (!IsPostBack)
@@ -54,7 +54,7 @@ public partial class MailArmourAccountSetup : BRADETOPage
     {
         try
         {
-            IServer server = this.BRADETOServer;
+            IServer server = this.SRTServer;
             int iErrorCode = 0;
 
             // Check passwords

@@ -3,7 +3,7 @@
 /// <summary>
 /// MailArmourResetRequest class.
 /// </summary>
-public class MailArmourResetRequest : global::BRADETOPage, global::System.Web.SessionState.IRequiresSessionState {
+public class MailArmourResetRequest : global::SRTPage, global::System.Web.SessionState.IRequiresSessionState {
     
     /// <summary>
     /// Head1 control.
@@ -102,7 +102,7 @@ public class MailArmourResetRequest : global::BRADETOPage, global::System.Web.Se
     /// Auto-generated field.
     /// To modify move field declaration from designer file to code-behind file.
     /// </remarks>
-    protected global::Controls_BRADETOFooterControl footer1;
+    protected global::Controls_SRTFooterControl footer1;
     
     /// <summary>
     /// Profile property.
@@ -146,7 +146,7 @@ public class MailArmourResetRequest : global::BRADETOPage, global::System.Web.Se
     
     protected void ResetPasswordBtn_Click(object sender, global::System.EventArgs e) {
         try {
-            global::BRADETO.Titan.Interop.IServer server = BRADETOServer;
+            global::SRT.Titan.Interop.IServer server = SRTServer;
             int result = MailArmourResetPasswordRequest(EmailAddress.Text);
             if (result == 0) {
                 string sentPage = "~/MailArmourResetRequestSent.aspx";

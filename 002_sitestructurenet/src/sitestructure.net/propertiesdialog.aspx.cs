@@ -3,10 +3,11 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
+using DataTable = System.Data.DataTable;
 using Telerik.Web.UI;
-using BRADETO.Titan.Interop;
+using SRT.Titan.Interop;
 
-public partial class PropertiesDialog : BRADETOPage
+public partial class PropertiesDialog : SRTPage
 {
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -92,7 +93,7 @@ public partial class PropertiesDialog : BRADETOPage
     {
 		try
 		{
-			FileSystem fileSystem = BRADETOServer.CreateFileSystem();
+			FileSystem fileSystem = SRTServer.CreateFileSystem();
 
 			if (fileSystem != null)
 			{
@@ -103,7 +104,7 @@ public partial class PropertiesDialog : BRADETOPage
 					path = "";
 				}
 
-				ServerAPIResult result = fileSystem.GetProperties(BRADETOSession, path, "");
+				ServerAPIResult result = fileSystem.GetProperties(SRTSession, path, "");
 
 				if (result.ErrorCode == 0)
 				{
@@ -139,7 +140,7 @@ public partial class PropertiesDialog : BRADETOPage
 				}
 				else
 				{
-					ErrorMessage.Text = BRADETOServer.GetErrorMessage(result.ErrorCode);
+					ErrorMessage.Text = SRTServer.GetErrorMessage(result.ErrorCode);
 				}
 			}
 		}

@@ -8,7 +8,7 @@ using SRT.Titan.Interop;
 /// </summary>
 public class TestFileSystem : FileSystem, ISRTFileSystem
 {
-    static private string s_basePath = "C:\\TitanTestData";
+    static private string s_basePath = System.Web.Configuration.WebConfigurationManager.AppSettings["TitanTestData"];
 
     #region static methods
     private static string GetAbsolutePath(string path)
@@ -18,7 +18,7 @@ public class TestFileSystem : FileSystem, ISRTFileSystem
 
     private static string NormalizePath(string path)
     {
-        return path.Replace("/", "\\");
+        return path.Replace('/', Path.DirectorySeparatorChar);
     }
 
     #endregion
@@ -78,7 +78,7 @@ public class TestFileSystem : FileSystem, ISRTFileSystem
                 }
                 else
                 {
-                    dir = testPath.Replace("\\", "/");
+                    dir = testPath.Replace(Path.DirectorySeparatorChar, '/');
                 }
                 
             }

@@ -3,14 +3,11 @@ using System.Web.Profile;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using BRADETO.Customer;
-using BRADETO;
 using System.IO;
 using StringWriter = System.IO.StringWriter;
-using BRADETO.BRADETOUtils;
-using BRADETO.Titan.Interop;
+using SRT.Titan.Interop;
  
-public class QuickLinkLogon : BRADETOPage, System.Web.SessionState.IRequiresSessionState 
+public class QuickLinkLogon : SRTPage, System.Web.SessionState.IRequiresSessionState 
 {
     protected DefaultProfile Profile
     {
@@ -39,7 +36,7 @@ public class QuickLinkLogon : BRADETOPage, System.Web.SessionState.IRequiresSess
     {
         try
         {
-            IServer bradetoServer = BRADETOServer;
+            IServer bradetoServer = SRTServer;
 			 int result = base.QuickLinkLogon(this.PassWord.Text, false);
             if (result == 0)
             {
@@ -94,11 +91,11 @@ protected override bool RequiresLogon()
     {
     }
 protected StyleSheetJs StyleSheet1;
-protected Controls_BRADETOHeaderControl Header1;
+protected Controls_SRTHeaderControl Header1;
 protected Label Label1;
 protected TextBox PassWord;
 protected Label LogonErrorMessage;
 protected Button btnLogin;
 protected System.Web.UI.HtmlControls.HtmlForm form1;
-protected Controls_BRADETOFooterControl footer1;
+protected Controls_SRTFooterControl footer1;
 }

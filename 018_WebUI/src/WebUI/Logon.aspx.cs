@@ -2,9 +2,9 @@ using System;
 using System.Web;
 using System.Web.UI;
 
-using BRADETO.Titan.Interop;
+using SRT.Titan.Interop;
 
-public partial class Logon : BRADETOPage
+public partial class Logon : SRTPage
 {
 	protected new System.Web.Profile.DefaultProfile Profile
 	{
@@ -20,11 +20,11 @@ public partial class Logon : BRADETOPage
 	{
 		try
 		{
-			BRADETOBranding.BlowCache(false);
+			SRTBranding.BlowCache(false);
 
 			ValidateModule("WebUI");
 
-			IServer server = BRADETOServer;
+			IServer server = SRTServer;
 
 			if (server != null)
 			{
@@ -49,7 +49,7 @@ public partial class Logon : BRADETOPage
 	{
 		try
 		{
-			IServer s = BRADETOServer;
+			IServer s = SRTServer;
 
 			FileSystem fileSystem = s.CreateFileSystem();
 
@@ -69,7 +69,7 @@ public partial class Logon : BRADETOPage
 
 				if (result.ErrorCode == 0)
 				{
-					Session["BRADETOCookie"] = result.Result;
+					Session["SRTCookie"] = result.Result;
 					string returnUrl = "~/Content.aspx";
 					string requestedUrl = Request["ReturnUrl"];
 					if (!string.IsNullOrEmpty(requestedUrl) && IsLocalUrl(requestedUrl))

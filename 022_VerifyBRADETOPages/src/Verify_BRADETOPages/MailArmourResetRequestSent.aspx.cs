@@ -7,7 +7,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Web.SessionState;
 
-public partial class MailArmourResetRequestSent : BRADETOPage, IRequiresSessionState
+public partial class MailArmourResetRequestSent : SRTPage, IRequiresSessionState
 {
    protected void Page_Load(object sender, EventArgs e)
    {

@@ -7,12 +7,12 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
-using BRADETO.Titan.Interop;
+using SRT.Titan.Interop;
 
 /// <summary>
 /// Dialog page that renames a file on the server
 /// </summary>
-public class RenameDialog : BRADETOPage, System.Web.SessionState.IRequiresSessionState
+public class RenameDialog : SRTPage, System.Web.SessionState.IRequiresSessionState
 {
         /// <summary>
         /// The JavaScript to inject after the page is run
@@ -140,8 +140,8 @@ public class RenameDialog : BRADETOPage, System.Web.SessionState.IRequiresSessio
                     int iLastSlash = origin.LastIndexOf('/');
                     to = origin.Substring(0, iLastSlash + 1) + to;
 
-                    FileSystem fileSystem = this.BRADETOServer.CreateFileSystem();
-                    ServerAPIResult result = fileSystem.RenameFile(this.BRADETOSession, origin, to);
+                    FileSystem fileSystem = this.SRTServer.CreateFileSystem();
+                    ServerAPIResult result = fileSystem.RenameFile(this.SRTSession, origin, to);
 
                     if (result.ErrorCode == 0)
                     {
@@ -149,7 +149,7 @@ public class RenameDialog : BRADETOPage, System.Web.SessionState.IRequiresSessio
                     }
                     else
                     {
-                        this.ErrorMessage.Text = BRADETOServer.GetErrorMessage(result.ErrorCode);
+                        this.ErrorMessage.Text = SRTServer.GetErrorMessage(result.ErrorCode);
                     }
                 }
             }

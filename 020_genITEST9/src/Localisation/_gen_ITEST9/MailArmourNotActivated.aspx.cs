@@ -1,4 +1,4 @@
-public class MailArmourNotActivated : global::BRADETOPage, global::System.Web.SessionState.IRequiresSessionState {
+public class MailArmourNotActivated : global::SRTPage, global::System.Web.SessionState.IRequiresSessionState {
     protected global::System.Web.Profile.DefaultProfile Profile {
         get {
             return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
@@ -12,7 +12,7 @@ public class MailArmourNotActivated : global::BRADETOPage, global::System.Web.Se
     }
 
     protected void Page_Load(object sender, global::System.EventArgs e) {
-        global::BRADETO.Titan.Interop.BradetoServer bradetoServer = base.BRADETOServer;
+        global::SRT.Titan.Interop.IServer bradetoServer = base.SRTServer;
     }
 
     protected override bool RequiresLogon() {

@@ -5,16 +5,16 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
-using BRADETO.Titan.Interop;
+using SRT.Titan.Interop;
 using System.Xml.Xsl;
 
-public class MailArmour : BRADETOPage, System.Web.SessionState.IRequiresSessionState
+public class MailArmourMessage : SRTPage, System.Web.SessionState.IRequiresSessionState
 {
     protected HtmlHead Head1;
     protected Telerik.Web.UI.RadCodeBlock RadCodeBlock1;
     protected StyleSheetJs StyleSheet1;
     protected System.Web.UI.ScriptManager ScriptManager;
-    protected Controls_BRADETOHeaderControl Header1;
+    protected Controls_SRTHeaderControl Header1;
     protected Label MailArmourError;
     protected Label EmailSubject;
     protected Label EmailFrom;
@@ -27,7 +27,7 @@ public class MailArmour : BRADETOPage, System.Web.SessionState.IRequiresSessionS
     protected HtmlTable attachTable;
     protected HtmlGenericControl Attachments;
     protected HtmlForm form1;
-    protected Controls_BRADETOFooterControl Footer1;
+    protected Controls_SRTFooterControl Footer1;
 
     // define the Profile
     protected new System.Web.Profile.DefaultProfile  Profile { get { return (System.Web.Profile.DefaultProfile) this.Context.Profile; } } 
@@ -52,7 +52,7 @@ public class MailArmour : BRADETOPage, System.Web.SessionState.IRequiresSessionS
             }
             if (EmailFormat == "txt")
             {
-                this.emailMessage.Attributes["src"] = "/rest/adhoc.MailArmour/" + MailArmourId + "?filetype=\"emailbody\"&emailformat=\"txt\"&BRADETOSession=" + GetBRADETOSession();
+                this.emailMessage.Attributes["src"] = "/rest/adhoc.MailArmour/" + MailArmourId + "?filetype=\"emailbody\"&emailformat=\"txt\"&SRTSession=" + GetSRTSession();
             }
             else if (EmailFormat == "rtf")
             {
@@ -60,7 +60,7 @@ public class MailArmour : BRADETOPage, System.Web.SessionState.IRequiresSessionS
             }
             else
             {
-                string p = "/rest/adhoc.MailArmour/" + MailArmourId + "?filetype=\"emailbody\"&emailformat=\"html\"&BRADETOSession=" + GetBRADETOSession();
+                string p = "/rest/adhoc.MailArmour/" + MailArmourId + "?filetype=\"emailbody\"&emailformat=\"html\"&SRTSession=" + GetSRTSession();
                 this.emailMessage.Attributes["src"] = p;
             } 
 
@@ -76,11 +76,11 @@ public class MailArmour : BRADETOPage, System.Web.SessionState.IRequiresSessionS
     {
         try
         {
-            FileSystem FS = BRADETOServer.CreateFileSystem();
+            FileSystem FS = SRTServer.CreateFileSystem();
             if (FS != null)
             {
                 string MailArmourId = (string)Session["MailArmourID"];
-                IServerAPIResult FSResult = FS.GetProperties(BRADETOSession, MailArmourId, "MailArmour");
+                IServerAPIResult FSResult = FS.GetProperties(SRTSession, MailArmourId, "MailArmour");
                 if (FSResult.ErrorCode == 0)
                 {
 
@@ -112,7 +112,7 @@ public class MailArmour : BRADETOPage, System.Web.SessionState.IRequiresSessionS
                             String sOpenWinName = attachList[i + 3];
                             string fileName = attachList[i];
                             i = i + 2;
-                            string mailarmour_attach = "/rest/adhoc.MailArmour/" + MailArmourId + "?filetype=\"attachment\"&BRADETOSession=" + GetBRADETOSession();
+                            string mailarmour_attach = "/rest/adhoc.MailArmour/" + MailArmourId + "?filetype=\"attachment\"&SRTSession=" + GetSRTSession();
                             string hrefopen = mailarmour_attach + "&attachmentid=\"" + sAttachid + "\"&filename=\"";
                             hrefopen += sOpenWinName;
                             hrefopen += "\"";

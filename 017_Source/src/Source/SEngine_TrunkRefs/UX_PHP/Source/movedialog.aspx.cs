@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Telerik.Web.UI;
 
-public class MoveDialog : BRADETOPage
+public class MoveDialog : SRTPage
 {
     #region Controls
     protected Label InjectScript;
@@ -70,8 +70,8 @@ public class MoveDialog : BRADETOPage
             string item = (string)Session["MoveItem"];
             if (!String.IsNullOrEmpty(item))
             {
-                BRADETO.Titan.Interop.ServerAPIResult result = null;
-                IEnumerable content = RemoteContentProvider.SelectDirectoryContent(this, ListFilter.ListDirectoriesOnly, dirPath, out result);
+                SRT.Titan.Interop.ServerAPIResult result = null;
+                IEnumerable content = RemoteContentProvider.SelectDirectoryContent(this, ListFilter.Folders, dirPath, out result);
                 if (result.ErrorCode == 0)
                 {
                     foreach (FileElement fe in content)
@@ -88,7 +88,7 @@ public class MoveDialog : BRADETOPage
                 }
                 else
                 {
-                    ErrorMessage.Text = BRADETOServer.GetErrorMessage(result.ErrorCode);
+                    ErrorMessage.Text = SRTServer.GetErrorMessage(result.ErrorCode);
                 }
             }
         }
@@ -140,14 +140,14 @@ public class MoveDialog : BRADETOPage
                     {
                         destPath += item.Substring(lastSlashIndex + 1);
 
-                        BRADETO.Titan.Interop.ServerAPIResult result = BRADETOFileSystem.RenameFile(BRADETOSession, item, destPath);
+                        SRT.Titan.Interop.ServerAPIResult result = SRTFileSystem.RenameFile(SRTSession, item, destPath);
                         if (result.ErrorCode == 0)
                         {
                             CloseDialog(true);
                         }
                         else
                         {
-                            ErrorMessage.Text = BRADETOServer.GetErrorMessage(result.ErrorCode);
+                            ErrorMessage.Text = SRTServer.GetErrorMessage(result.ErrorCode);
                             // Session not valid?
                             if (result.ErrorCode == 5012)
                             {

@@ -1,0 +1,42 @@
+#!/usr/bin/env bash
+# Starts the site on http://127.0.0.1:8080 (nginx in front of fastcgi-mono-server4) until stopped.
+set -e
+root=$(cd "$(dirname "$0")" && pwd)
+site=$root/site
+port=${PORT:-8080}
+fcgi=$((port + 1000))
+data=$(sed -n 's/.*key="TitanTestData" value="\([^"]*\)".*/\1/p' "$site/web.config")
+mkdir -p "$data"
+run=$(mktemp -d)
+cat > "$run/nginx.conf" <<CONF
+pid $run/nginx.pid;
+error_log $run/error.log;
+events {}
+http {
+  access_log off;
+  client_max_body_size 100m;
+  client_body_temp_path $run/body;
+  fastcgi_temp_path $run/fastcgi;
+  proxy_temp_path $run/proxy;
+  uwsgi_temp_path $run/uwsgi;
+  scgi_temp_path $run/scgi;
+  server {
+    listen 127.0.0.1:$port;
+    root $site;
+    location / {
+      fastcgi_pass 127.0.0.1:$fcgi;
+      include /etc/nginx/fastcgi_params;
+      fastcgi_param PATH_INFO \$fastcgi_script_name;
+      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+    }
+  }
+}
+CONF
+fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:$fcgi &
+pids=$!
+nginx -c "$run/nginx.conf" -g 'daemon off;' &
+pids="$pids $!"
+trap 'kill $pids 2>/dev/null; rm -rf "$run"' EXIT
+trap 'exit 0' INT TERM
+echo "Site on http://127.0.0.1:$port/ serving $data"
+wait
