@@ -19,11 +19,11 @@
           eval(document.querySelector('#RemoteToolbar a[data-command=refresh]').href.substring(11));
         }
         function selectedPath() {
-          var boxes = document.querySelectorAll('#RemoteContentListView input[id$=ItemCheckBox]');
+          var boxes = document.querySelectorAll('#RemoteContentListView input[name$=ItemCheckBox]');
           for (var i = 0; i < boxes.length; i++) {
             if (boxes[i].checked) {
               var dir = document.getElementById('CurDirHiddenField').value;
-              var name = boxes[i].parentNode.parentNode.querySelector('span[id$=RemoteContentNameLabel]').textContent;
+              var name = boxes[i].parentNode.parentNode.querySelector('span[id*=RemoteContentNameLabel]').textContent;
               return (dir.charAt(dir.length - 1) == '/' ? dir : dir + '/') + name;
             }
           }

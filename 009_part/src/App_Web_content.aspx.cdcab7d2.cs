@@ -805,7 +805,7 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
                         if (error == 5012)
                         {
                             this.CleanupSession();
-                            Response.Redirect("~/logon.aspx", false);
+                            Response.Redirect("~/Logon.aspx", false);
                             return;
                         }
                     }
@@ -896,7 +896,7 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
         try
         {
             this.CleanupSession();
-            Response.Redirect("~/logon.aspx", false);
+            Response.Redirect("~/Logon.aspx", false);
         }
         catch (Exception ex)
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 
 using SRT.Titan.Interop;
 /// <summary>
@@ -358,7 +359,19 @@ public ServerAPIResult OpenFileStream(string Session, string Path, int Mode, lon
 
 public ServerAPIResult OpenFolderStream(string Session, string Path)
 {
-	throw new Exception("The method or operation is not implemented.");
+	// the folder's content as a zip archive
+	DirectoryInfo di = new DirectoryInfo( GetAbsolutePath( Path ) );
+	MemoryStream zip = new MemoryStream();
+	using( ZipArchive archive = new ZipArchive( zip, ZipArchiveMode.Create, true ) )
+	{
+		foreach( FileInfo fi in di.GetFiles( "*", SearchOption.AllDirectories ) )
+			archive.CreateEntryFromFile( fi.FullName, fi.FullName.Substring( di.FullName.Length + 1 ).Replace( System.IO.Path.DirectorySeparatorChar, '/' ) );
+	}
+	zip.Position = 0;
+
+    TestServerAPIResult ar = new TestServerAPIResult();
+	ar.Result = new TestStream( di.Name + ".zip", zip );
+	return ar;
 }
 
 private FileSystemInfo GetFileItem( string path )

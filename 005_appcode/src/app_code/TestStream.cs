@@ -31,6 +31,12 @@ public class TestStream : SRTStream, ISRTStream
         }
     }
 
+    public TestStream(string name, System.IO.Stream stream)
+    {
+        _name = name;
+        _stream = stream;
+    }
+
     public new IStream DataStream
     {
         get

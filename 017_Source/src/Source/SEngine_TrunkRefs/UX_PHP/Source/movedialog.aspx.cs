@@ -154,7 +154,7 @@ public class MoveDialog : SRTPage
                                 CleanupSession();
 
                                 // Send back to logon page
-                                Response.Redirect("~/logon.aspx", false);
+                                Response.Redirect("~/Logon.aspx", false);
                             }
                         }
                     }
