@@ -8,6 +8,12 @@ fcgi=$((port + 1000))
 data=$(sed -n 's/.*key="TitanTestData" value="\([^"]*\)".*/\1/p' "$site/web.config")
 mkdir -p "$data"
 run=$(mktemp -d)
+# IIS gives PATH_INFO as the page's path, which the pages read; the web service's is what follows it
+cat > "$run/fastcgi.conf" <<CONF
+fastcgi_pass 127.0.0.1:$fcgi;
+include /etc/nginx/fastcgi_params;
+fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+CONF
 cat > "$run/nginx.conf" <<CONF
 pid $run/nginx.pid;
 error_log $run/error.log;
@@ -24,10 +30,13 @@ http {
     listen 127.0.0.1:$port;
     root $site;
     location / {
-      fastcgi_pass 127.0.0.1:$fcgi;
-      include /etc/nginx/fastcgi_params;
+      include $run/fastcgi.conf;
       fastcgi_param PATH_INFO \$fastcgi_script_name;
-      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+    }
+    location ~ \.asmx {
+      include $run/fastcgi.conf;
+      fastcgi_split_path_info ^(.+\.asmx)(/.*)?\$;
+      fastcgi_param PATH_INFO \$fastcgi_path_info;
     }
   }
 }

@@ -26,11 +26,16 @@ public class WebServerAPIResult : ServerAPIResult
     {
         get
         {
-            return null;
+            return _result;
+        }
+        set
+        {
+            _result = value;
         }
     }
 
     #endregion
 
     int _errorCode;
+    object _result;
 }

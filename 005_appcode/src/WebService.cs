@@ -146,6 +146,7 @@ public sealed class WebService : System.Web.Services.WebService
                 else
                 {
                     DataTable dt = result.Result as DataTable;
+                    DataRecord record = result.Result as DataRecord;
                     if (dt != null)
                     {
                         xml.Append("<result>\r\n");
@@ -154,22 +155,20 @@ public sealed class WebService : System.Web.Services.WebService
                         {
                             for (int r = 0; r < rows; r++)
                             {
-                                DataRecord dr = dt[r];
-                                int cols = dr.Count;
-                                for (int c = 0; c < cols; c++)
-                                {
-                                    string colName = dr.GetColumnName(c);
-                                    object colValue = dr[c];
-                                    if (!string.IsNullOrEmpty(colName) && colValue != null)
-                                    {
-                                        xml.Append("<" + colName + ">");
-                                        xml.Append(SecurityElement.Escape(colValue.ToString()));
-                                        xml.Append("</" + colName + ">\r\n");
-                                    }
-                                }
+                                AppendColumns(xml, dt[r]);
                             }
                         }
                         xml.Append("</result>\r\n");
+                    }
+                    else if (record != null)
+                    {
+                        xml.Append("<result>\r\n");
+                        AppendColumns(xml, record);
+                        xml.Append("</result>\r\n");
+                    }
+                    else if (result.Result != null)
+                    {
+                        xml.Append("<result>" + SecurityElement.Escape(result.Result.ToString()) + "</result>\r\n");
                     }
                 }
             }
@@ -182,6 +181,22 @@ public sealed class WebService : System.Web.Services.WebService
         {
         }
         return doc;
+    }
+
+    void AppendColumns(StringBuilder xml, DataRecord dr)
+    {
+        int cols = dr.Count;
+        for (int c = 0; c < cols; c++)
+        {
+            string colName = dr.GetColumnName(c);
+            object colValue = dr[c];
+            if (!string.IsNullOrEmpty(colName) && colValue != null)
+            {
+                xml.Append("<" + colName + ">");
+                xml.Append(SecurityElement.Escape(colValue.ToString()));
+                xml.Append("</" + colName + ">\r\n");
+            }
+        }
     }
 
     public static SRTWorkerRequest GetWorkerRequest()
@@ -304,6 +319,7 @@ public sealed class WebService : System.Web.Services.WebService
         try
         {
             result.ErrorCode = SRTServer.CreateFileSystem().GetPermissions(session, path, out perms);
+            result.Result = perms;
         }
         catch
         {

@@ -433,7 +433,7 @@ public ServerAPIResult RenameFile(string Session, string OrigPath, string DestPa
 
 public ServerAPIResult RenameFolder(string Session, string OrigPath, string DestPath)
 {
-	throw new Exception("The method or operation is not implemented.");
+    return RenameFile(Session, OrigPath, DestPath);
 }
 
 public int SetPassword(string Session, string OldPassword, string NewPassword, int Encryption)
