@@ -98,7 +98,8 @@ public class Site
     /// <summary>Clicks the element whose __doPostBack target contains the given text.</summary>
     public string PostBack(string targetPart, string argument = null)
     {
-        Match m = Regex.Match(Html, "__doPostBack\\(\\\\?&#39;([^&\\\\]*" + Regex.Escape(targetPart) + "[^&\\\\]*)\\\\?&#39;,\\\\?&#39;([^&\\\\]*)");
+        const string quote = "\\\\?(?:&#39;|')";
+        Match m = Regex.Match(Html, "__doPostBack\\(" + quote + "([^&'\\\\]*" + Regex.Escape(targetPart) + "[^&'\\\\]*)" + quote + "," + quote + "([^&'\\\\]*)");
         Assert.True(m.Success, "no postback for " + targetPart);
         return Post(new Dictionary<string, string>(), m.Groups[1].Value, argument ?? m.Groups[2].Value);
     }

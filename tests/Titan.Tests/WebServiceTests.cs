@@ -60,7 +60,8 @@ public class WebServiceTests
     public void AnswersPropertiesAndPermissions()
     {
         XElement properties = Call("GetProperties", "path", "/a.txt", "properties", "");
-        Assert.Equal("/a.txt", properties.Element("result").Element("Name").Value);
+        Assert.Equal("a.txt", properties.Element("result").Element("Name").Value);
+        Assert.Equal("5", properties.Element("result").Element("FileSize").Value);
 
         XElement permissions = Call("GetPermissions", "path", "/a.txt", "perms", "");
         Assert.Equal("RWADNMRLI", permissions.Element("result").Value);

@@ -197,10 +197,7 @@ public ServerAPIResult GetProperties(string Session, string Path, string Propert
     }
     else
     {
-        dt.Add("Name", Path);
-        dt.Add("Attributes", "RWAD-----");
-        dt.Add("DateModified", DateTime.Now.ToString());
-        dt.Add("Permissions", "RWAD-----");
+        return GetObject(Session, Path);
     }
 
     TestServerAPIResult ar = new TestServerAPIResult();

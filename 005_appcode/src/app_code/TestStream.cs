@@ -81,7 +81,7 @@ public class TestStream : SRTStream, ISRTStream
     {
         _stream.Write(Buffer, 0, (int)cnt);
         TestServerAPIResult ar = new TestServerAPIResult();
-        ar.ErrorCode = 1;
+        ar.ErrorCode = 0;
         return ar;
     }
 
@@ -89,7 +89,7 @@ public class TestStream : SRTStream, ISRTStream
     {
         _stream.Seek(from, (SeekOrigin)start);
         TestServerAPIResult ar = new TestServerAPIResult();
-        ar.ErrorCode = 1;
+        ar.ErrorCode = 0;
         return ar;
     }
 
