@@ -187,8 +187,13 @@ public ServerAPIResult GetProperties(string Session, string Path, string Propert
     if (Properties == "MailArmour")
     {
         dt.Add("Expires", "July 14, 2020");
-        dt.Add("Date", "May 21, 2011");
+        dt.Add("EmailDate", "May 21, 2011");
         dt.Add("EmailFrom", "webmaster@vendor.example");
+    }
+    else if (Properties == "MailArmourEmailTo")
+    {
+        dt.Add("EmailTo", "recipient@customer.example");
+        dt.Add("Initialized", "1");
     }
     else if (Session == "QLSessionCookie")
     {
