@@ -275,7 +275,7 @@ public ServerAPIResult Logon(string UserName, string Password, string ClientIP, 
     TestServerAPIResult ar = new TestServerAPIResult();
     ar.ErrorCode = 0;
 
-    if (AuthenticationType == "QuickLink")
+    if (AuthenticationType == "QuickSend")
     {
         if (UserName == "AA-12-BB" && Password == "joshua")
         {
@@ -331,7 +331,7 @@ public ServerAPIResult OpenFileStream(string Session, string Path, int Mode, lon
     TestStream ts;
     if (Session == "QLSessionCookie")
     {
-        ts = new TestStream("c:\\temp\\hello.txt", nMode);
+        ts = new TestStream(GetAbsolutePath("/hello.txt"), nMode);
     }
     else if (Session == "AS2SessionCookie")
     {

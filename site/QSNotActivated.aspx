@@ -1,0 +1,13 @@
+<%@ Page Language="C#" Inherits="QSNotActivated" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+  <title>QuickSend Not Activated</title>
+  <link href="StyleSheet.css" type="text/css" rel="stylesheet" />
+</head>
+<body>
+  <form id="form1" runat="server">
+    <div class="dataentry"><b>QuickSend is not activated on this server.</b></div>
+  </form>
+</body>
+</html>
