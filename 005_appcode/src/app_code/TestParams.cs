@@ -19,6 +19,12 @@ public class TestParams : Params, IParams
         _map.Add("AS2PartnerId", "as2@partner.example");
         _map.Add("SSLCertStoreFolder", "C:\\srtMFTSecFiles\\regADSI\\CertStore");
         _map.Add("AS2PartnerCertName", "as2.partner.example");
+        _map.Add("Brand_BackGround", "#FFFFFF");
+        _map.Add("Brand_BackGround_PREVIEW", "#E8EEF4");
+        _map.Add("Brand_FooterBackGround", "(DEFAULT)");
+        _map.Add("Brand_FooterBackGround_PREVIEW", "#C0C0C0");
+        _map.Add("Brand_LogoImage_PREVIEW", "data:image/gif;base64,R0lGODlhAQABAIAAAP///wAAACH5BAEAAAAALAAAAAABAAEAAAICRAEAOw==");
+        _map.Add("Brand_LoginDisclaimer", "Authorized use only.");
     }
 
     #region IParams Members

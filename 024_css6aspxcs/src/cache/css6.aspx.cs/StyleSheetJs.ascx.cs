@@ -52,9 +52,9 @@ public class StyleSheetJs : System.Web.UI.UserControl
             string base64Data = m.Groups[2].Value;
             Byte[] binaryData = System.Convert.FromBase64String(base64Data);
 
-            string dir = Server.MapPath("~/images");
+            string dir = Server.MapPath("~/Images");
             string newImageFileName = "BrandLogo" + ((Preview == true ? "_PREVIEW" : "")) + "." + imageType;
-            string path = dir + @"\" + newImageFileName;
+            string path = Path.Combine(dir, newImageFileName);
 
             // write out the file
             using (FileStream writer = new FileStream(path, FileMode.Create))
@@ -63,7 +63,7 @@ public class StyleSheetJs : System.Web.UI.UserControl
             }
 
             // return out the image path
-            string imagePath = "/images/" + newImageFileName;
+            string imagePath = "/Images/" + newImageFileName;
             return imagePath;
         }
 
