@@ -3,7 +3,7 @@
 <html>
 <head id="Head1" runat="server">
   <title>MailArmour</title>
-  <link href="StyleSheet.css" type="text/css" rel="stylesheet" />
+  <link href="StyleSheet.css.aspx" type="text/css" rel="stylesheet" />
 </head>
 <body>
   <form id="form2" runat="server">

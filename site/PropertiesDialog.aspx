@@ -3,7 +3,7 @@
 <html>
 <head runat="server">
   <title>Properties</title>
-  <link href="StyleSheet.css" type="text/css" rel="stylesheet" />
+  <link href="StyleSheet.css.aspx" type="text/css" rel="stylesheet" />
   <script type="text/javascript" src="Scripts/RadWindow.js"></script>
 </head>
 <body>

@@ -3,7 +3,7 @@
 <html>
 <head runat="server">
   <title>QuickSend Not Activated</title>
-  <link href="StyleSheet.css" type="text/css" rel="stylesheet" />
+  <link href="StyleSheet.css.aspx" type="text/css" rel="stylesheet" />
 </head>
 <body>
   <form id="form1" runat="server">

@@ -3,7 +3,7 @@
 <html>
 <head runat="server">
   <title>Upload</title>
-  <link href="StyleSheet.css" type="text/css" rel="stylesheet" />
+  <link href="StyleSheet.css.aspx" type="text/css" rel="stylesheet" />
   <script type="text/javascript" src="Scripts/RadWindow.js"></script>
   <script type="text/javascript">
     // sends the chosen files to UploadFiles.aspx, which saves them in the folder of UploadDir

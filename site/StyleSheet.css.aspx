@@ -1,3 +1,4 @@
+<%@ Page Language="C#" ContentType="text/css" EnableViewState="false" %>
 body { font-family: Arial, sans-serif; font-size: 13px; margin: 0; }
 .srtcls_header { height: 91px; background-repeat: no-repeat; }
 .dataentry { margin: 20px; }
