@@ -119,8 +119,6 @@ namespace Telerik.Web.UI
         [PersistenceMode(PersistenceMode.InnerProperty)]
         public GridTableView MasterTableView { get { return _master; } }
 
-        public bool AutoGenerateColumns { get; set; }
-
         protected override HtmlTextWriterTag TagKey { get { return HtmlTextWriterTag.Div; } }
 
         internal void CreateRows()
@@ -202,8 +200,6 @@ namespace Telerik.Web.UI
     {
         private bool _enabled = true;
         public string Text { get; set; }
-        public string ImageUrl { get; set; }
-        public string ToolTip { get; set; }
         public Unit Width { get; set; }
         public bool Enabled { get { return _enabled; } set { _enabled = value; } }
     }
@@ -289,8 +285,6 @@ namespace Telerik.Web.UI
                 RadToolBarItem item = _items[i];
                 if (!item.Width.IsEmpty)
                     writer.AddStyleAttribute(HtmlTextWriterStyle.Width, item.Width.ToString());
-                if (!string.IsNullOrEmpty(item.ToolTip))
-                    writer.AddAttribute(HtmlTextWriterAttribute.Title, item.ToolTip);
                 if (button != null)
                     writer.AddAttribute("data-command", button.CommandName);
                 if (item.Enabled)
@@ -307,13 +301,6 @@ namespace Telerik.Web.UI
                     writer.AddAttribute(HtmlTextWriterAttribute.Class, "rtbItem rtbDisabled");
                     writer.RenderBeginTag(HtmlTextWriterTag.Span);
                 }
-                if (!string.IsNullOrEmpty(item.ImageUrl))
-                {
-                    writer.AddAttribute(HtmlTextWriterAttribute.Src, ResolveClientUrl(item.ImageUrl));
-                    writer.AddAttribute(HtmlTextWriterAttribute.Alt, item.Text ?? "");
-                    writer.RenderBeginTag(HtmlTextWriterTag.Img);
-                    writer.RenderEndTag();
-                }
                 writer.WriteEncodedText(item.Text ?? "");
                 writer.RenderEndTag();
             }
@@ -329,14 +316,12 @@ namespace Telerik.Web.UI
     {
         public RadWindow() : base(HtmlTextWriterTag.Div) { }
 
-        public string NavigateUrl { get; set; }
         public string Title { get; set; }
 
         protected override void AddAttributesToRender(HtmlTextWriter writer)
         {
             base.AddAttributesToRender(writer);
             writer.AddAttribute(HtmlTextWriterAttribute.Class, "RadWindow");
-            writer.AddAttribute("data-url", ResolveClientUrl(NavigateUrl ?? ""));
             writer.AddStyleAttribute("display", "none");
         }
 
