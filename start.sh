@@ -1,7 +1,17 @@
 #!/usr/bin/env bash
-# Starts the site on http://127.0.0.1:8080 (nginx in front of fastcgi-mono-server4) until stopped.
+# Installs the Debian packages that are missing, builds the site and starts it on
+# http://127.0.0.1:8080 (nginx in front of fastcgi-mono-server4) until stopped.
 set -e
 root=$(cd "$(dirname "$0")" && pwd)
+missing=""
+command -v mcs >/dev/null || missing="$missing mono-complete"
+command -v fastcgi-mono-server4 >/dev/null || missing="$missing mono-fastcgi-server4"
+command -v nginx >/dev/null || missing="$missing nginx"
+if [ -n "$missing" ]; then
+  apt-get update
+  DEBIAN_FRONTEND=noninteractive apt-get install -y $missing
+fi
+dotnet build "$root/Titan.WebUI.csproj"
 site=$root/site
 port=${PORT:-8080}
 fcgi=$((port + 1000))
@@ -20,6 +30,7 @@ error_log $run/error.log;
 events {}
 http {
   access_log off;
+  charset utf-8;
   client_max_body_size 100m;
   client_body_temp_path $run/body;
   fastcgi_temp_path $run/fastcgi;
