@@ -95,6 +95,9 @@ public class DialogTests
 
         Upload("up.txt", "uploaded");
         Assert.Equal("uploaded", File.ReadAllText(DataFile("sub", "up.txt")));
+
+        Upload("up.txt", "new");
+        Assert.Equal("new", File.ReadAllText(DataFile("sub", "up.txt")));
     }
 
     [Fact]

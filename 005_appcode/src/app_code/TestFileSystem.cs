@@ -346,7 +346,7 @@ public ServerAPIResult OpenFileStream(string Session, string Path, int Mode, lon
         {
             if (Mode != 0)
             {
-                nMode = 1;
+                nMode = Mode;
             }
         }
 

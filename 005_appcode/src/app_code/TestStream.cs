@@ -20,6 +20,10 @@ public class TestStream : SRTStream, ISRTStream
             {
                 _stream = fi.OpenRead();
             }
+            else if (mode == 1) // Write, replacing the file
+            {
+                _stream = fi.Create();
+            }
             else
             {
                 _stream = fi.OpenWrite();
