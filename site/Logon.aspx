@@ -15,7 +15,7 @@
       <asp:Label ID="LabelUserName" runat="server" AssociatedControlID="UserName" Text="User name:" />
       <asp:TextBox ID="UserName" runat="server" />
       <asp:CustomValidator ID="LogonErrorMessage" runat="server" CssClass="errormessage" Display="Dynamic"
-        Enabled="false" Visible="false" OnServerValidate="LogonErrorMessage_ServerValidate" /><br />
+        OnServerValidate="LogonErrorMessage_ServerValidate" /><br />
       <asp:Label ID="LabelUserPassword" runat="server" AssociatedControlID="UserPassword" Text="Password:" />
       <asp:TextBox ID="UserPassword" runat="server" TextMode="Password" /><br />
       <asp:Button ID="LogonBtn" runat="server" Text="Log in" OnClick="LogonBtn_Click" />
