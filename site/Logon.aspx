@@ -14,7 +14,7 @@
       <p><asp:Localize ID="PleaseEnter" runat="server" Text="Please enter your user name and password." /></p>
       <asp:Label ID="LabelUserName" runat="server" AssociatedControlID="UserName" Text="User name:" />
       <asp:TextBox ID="UserName" runat="server" />
-      <asp:CustomValidator ID="LogonErrorMessage" runat="server" CssClass="errormessage" Display="Dynamic"
+      <asp:CustomValidator ID="LogonErrorMessage" runat="server" CssClass="errormessage" Display="Dynamic" EnableClientScript="false"
         OnServerValidate="LogonErrorMessage_ServerValidate" /><br />
       <asp:Label ID="LabelUserPassword" runat="server" AssociatedControlID="UserPassword" Text="Password:" />
       <asp:TextBox ID="UserPassword" runat="server" TextMode="Password" /><br />

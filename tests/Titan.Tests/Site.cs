@@ -21,6 +21,8 @@ public class Site
 
     private readonly HttpClient _client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, CookieContainer = new CookieContainer() });
 
+    public Site() { _client.DefaultRequestHeaders.Add("User-Agent", "Mozilla/5.0 (X11; Linux x86_64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/156.0 Safari/537.36"); }
+
     public Uri Url;
     public HttpResponseMessage Response;
     public string Html;
