@@ -280,6 +280,7 @@ public sealed class WebService : System.Web.Services.WebService
         }
         catch
         {
+            result = null;
         }
         return ProcessAPIResult("DeleteFile", result);
     }
@@ -294,6 +295,7 @@ public sealed class WebService : System.Web.Services.WebService
         }
         catch
         {
+            result = null;
         }
         return ProcessAPIResult("DeleteFolder", result);
     }
@@ -323,6 +325,7 @@ public sealed class WebService : System.Web.Services.WebService
         }
         catch
         {
+            result = null;
         }
         return ProcessAPIResult("GetPermissions", result);
     }
@@ -337,6 +340,7 @@ public sealed class WebService : System.Web.Services.WebService
         }
         catch
         {
+            result = null;
         }
         return ProcessAPIResult("Logoff", result);
     }

@@ -66,6 +66,9 @@ public class DialogTests
         Assert.Contains("b.txt Properties", site.Html);
         foreach (string value in new[] { ">b.txt<", ">File<", ">11<", ">" + File.GetLastWriteTime(DataFile("b.txt")).ToShortDateString() })
             Assert.Contains(value, site.Html);
+
+        site.Get("/PropertiesDialog.aspx?src=/missing.txt");
+        Assert.Contains("class=\"errormessage\">Error Message here.<", site.Html);
     }
 
     [Fact]

@@ -10,6 +10,7 @@ public class SignInTests
         var site = new Site();
         site.Send("/Content.aspx");
         Assert.Equal("/Logon.aspx?ReturnUrl=/Content.aspx", site.Response.Headers.Location.OriginalString);
+        Assert.DoesNotContain("a.txt", site.Html);
 
         site.Get("/Content.aspx");
         site.Post("UserName", "bob", "UserPassword", "secret", "LogonBtn", "Log in");

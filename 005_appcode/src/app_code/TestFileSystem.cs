@@ -153,6 +153,12 @@ public int DeleteQuickLink(string Session, string ID)
 public ServerAPIResult GetObject(string Session, string Path)
 {
 	FileSystemInfo fi = GetFileItem( Path );
+	if( fi == null )
+	{
+		TestServerAPIResult missing = new TestServerAPIResult();
+		missing.ErrorCode = 2; // not found
+		return missing;
+	}
 
 	TestDataRow tdr = new TestDataRow();
 	

@@ -23,10 +23,14 @@ public class SRTBranding
         try
         {
             Dictionary<string, string> map = (bPreview ? s_PreviewValMap : s_ValMap);
-            if (map.Count == 0)
-                SRTBranding.CacheBranding(bPreview);
+            string val;
+            lock (map)
+            {
+                if (map.Count == 0)
+                    SRTBranding.CacheBranding(bPreview);
 
-            string val = map[id];
+                val = map[id];
+            }
             if (val == DEFAULT || val == null || val == "<DEFAULT>")
             {
                 if (id == SRTBranding.Keys.Brand_LoginDisclaimer)
@@ -74,11 +78,14 @@ public class SRTBranding
         try
         {
             Dictionary<string, string> map = (bPreview ? s_PreviewValMap : s_ValMap);
-            map.Clear();
-            map.Add(Keys.Brand_LogoImage,           GetServerParam(Keys.Brand_LogoImage, bPreview));
-            map.Add(Keys.Brand_Background,          GetServerParam(Keys.Brand_Background, bPreview));
-            map.Add(Keys.Brand_LoginDisclaimer,     GetServerParam(Keys.Brand_LoginDisclaimer, bPreview));
-            map.Add(Keys.Brand_FooterBackground,    GetServerParam(Keys.Brand_FooterBackground, bPreview));
+            lock (map)
+            {
+                map.Clear();
+                map.Add(Keys.Brand_LogoImage,           GetServerParam(Keys.Brand_LogoImage, bPreview));
+                map.Add(Keys.Brand_Background,          GetServerParam(Keys.Brand_Background, bPreview));
+                map.Add(Keys.Brand_LoginDisclaimer,     GetServerParam(Keys.Brand_LoginDisclaimer, bPreview));
+                map.Add(Keys.Brand_FooterBackground,    GetServerParam(Keys.Brand_FooterBackground, bPreview));
+            }
         }
         catch (Exception e)
         {
@@ -88,9 +95,9 @@ public class SRTBranding
     public static void BlowCache(bool bPreview)
     {
         if (bPreview)
-            s_PreviewValMap.Clear();
+            lock (s_PreviewValMap) s_PreviewValMap.Clear();
         else
-            s_ValMap.Clear();
+            lock (s_ValMap) s_ValMap.Clear();
     }
     #endregion
 }

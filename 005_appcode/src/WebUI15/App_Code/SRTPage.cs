@@ -137,10 +137,14 @@ public class SRTPage : System.Web.UI.Page
             if (RequiresLogon() && string.IsNullOrEmpty(GetSRTSession()))
             {
                 if (!IsDialog())
-                    Response.Redirect("~/Logon.aspx?ReturnUrl=" + Request.ServerVariables["PATH_INFO"], false);
+                    Response.Redirect("~/Logon.aspx?ReturnUrl=" + Request.ServerVariables["PATH_INFO"], true);
                 else
                     CloseDialogAndRedirectToLogin();
             }
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception e)
         {
@@ -152,6 +156,10 @@ public class SRTPage : System.Web.UI.Page
         try
         {
             ValidatePageSession();
+        }
+        catch (System.Threading.ThreadAbortException)
+        {
+            throw;
         }
         catch (Exception ex)
         {
@@ -421,7 +429,7 @@ public class SRTPage : System.Web.UI.Page
 
         if (fs != null)
         {
-          string userIP = HttpContext.Current.Request.ServerVariables["HTTP_X_FORWARDED_FOR"];
+          string userIP = HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"];
           if (String.IsNullOrEmpty(userIP))
             userIP = HttpContext.Current.Request.UserHostAddress;
 
@@ -454,7 +462,7 @@ public class SRTPage : System.Web.UI.Page
 					_strLink = "";
 				}
 
-				string userIP = HttpContext.Current.Request.ServerVariables["HTTP_X_FORWARDED_FOR"];
+				string userIP = HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"];
 				if (String.IsNullOrEmpty(userIP))
 					userIP = HttpContext.Current.Request.UserHostAddress;
 
@@ -572,7 +580,7 @@ public class SRTPage : System.Web.UI.Page
                     _strMailArmourID = "";
                 }
 
-                string userIP = HttpContext.Current.Request.ServerVariables["HTTP_X_FORWARDED_FOR"];
+                string userIP = HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"];
                 if (String.IsNullOrEmpty(userIP))
                     userIP = HttpContext.Current.Request.UserHostAddress;
 
@@ -631,7 +639,7 @@ public class SRTPage : System.Web.UI.Page
                     _strMailArmourID = "";
                 }
 
-                string userIP = HttpContext.Current.Request.ServerVariables["HTTP_X_FORWARDED_FOR"];
+                string userIP = HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"];
                 if (String.IsNullOrEmpty(userIP))
                     userIP = HttpContext.Current.Request.UserHostAddress;
 
