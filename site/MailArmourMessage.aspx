@@ -17,7 +17,7 @@
     <asp:ScriptManager ID="ScriptManager" runat="server" />
     <srt:Header ID="Header1" runat="server" />
     <div class="dataentry">
-      <asp:Label ID="MailArmourError" runat="server" CssClass="errormessage" />
+      <asp:Label ID="MailArmourError" runat="server" CssClass="errormessage" Text="The message could not be read." />
       <table>
         <tr><td>Subject:</td><td><asp:Label ID="EmailSubject" runat="server" /></td></tr>
         <tr><td>From:</td><td><asp:Label ID="EmailFrom" runat="server" /></td></tr>

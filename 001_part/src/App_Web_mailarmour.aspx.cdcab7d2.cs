@@ -108,11 +108,11 @@ public class MailArmour : SRTPage, System.Web.SessionState.IRequiresSessionState
                             EmailAddress.Enabled = false;
                             UserPassword.Focus();
                             if (initialized == "0") {
-                                Response.Redirect("~/MailArmourAccountSetup.aspx");
+                                Response.Redirect("~/MailArmourAccountSetup.aspx", false);
                             }
                         }
                     } else {
-                        Response.Redirect("~/MailArmourInvalid.aspx");
+                        Response.Redirect("~/MailArmourInvalid.aspx", false);
                     }
                     fileSystem.Logoff(sessionId);
                 }

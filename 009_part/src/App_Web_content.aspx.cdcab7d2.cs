@@ -296,7 +296,6 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
                     }
                     this.CurRemoteDir.Value = sCurRemoteDir;
                     this.Session["UsersHomeDir"] = sCurRemoteDir;
-                    sCurRemoteDir = HttpUtility.UrlPathEncode(sCurRemoteDir);
                     Session["CurRemoteDir"] = sCurRemoteDir;
                 }
                 else
@@ -426,6 +425,7 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
         catch (Exception ex)
         {
             LogException(ex);
+            behaviors = new Behaviors();
         }
         return behaviors;
     }

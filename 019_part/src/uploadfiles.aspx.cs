@@ -177,7 +177,8 @@ public class SaveFileThread
                         sWriter.Close(1); //rollback-the entire file upload
                         SRTFileSystem.DeleteFile(session, sPath);
                     }
-                    sWriter.Close(partitionIndex == (partitionCount - 1) ? 1 : 0);
+                    else
+                        sWriter.Close(partitionIndex == (partitionCount - 1) ? 1 : 0);
                 }
                 ReadStream.Close();
             }
@@ -191,8 +192,9 @@ public class SaveFileThread
                     TheServer.SetLastError(result.ErrorCode, TheServer.GetErrorMessage(result.ErrorCode));
             }
         }
-        catch
+        catch (Exception ex)
         {
+            TheServer.LogException(ex.ToString());
         }
     }
 }

@@ -33,6 +33,15 @@ public class DialogTests
     }
 
     [Fact]
+    public void RenameShowsTheNameAsText()
+    {
+        File.WriteAllText(DataFile("Tom & Jerry.txt"), "");
+        site.Get("/RenameDialog.aspx?src=" + HttpUtility.UrlEncode("/Tom & Jerry.txt"));
+
+        Assert.Contains(">Tom &amp; Jerry.txt</span>", site.Html);
+    }
+
+    [Fact]
     public void RenameWithAnEmptyNameRenamesNothing()
     {
         site.Get("/RenameDialog.aspx?src=/a.txt");

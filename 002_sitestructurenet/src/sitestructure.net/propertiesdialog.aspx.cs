@@ -27,7 +27,7 @@ public partial class PropertiesDialog : SRTPage
 					{
                         title = source.Substring(index + 1);
 					}
-					else if (index == 0)
+					else
 					{
                         title = source;
 					}					

@@ -35,13 +35,13 @@ public partial class Download : SRTPage, System.Web.SessionState.IRequiresSessio
                     }
                 }
                 
-                if (result.ErrorCode == 5012)
+                if (result != null && result.ErrorCode == 5012)
                 {
                     base.CleanupSession();
                     Response.Redirect("~/Logon.aspx", false);
                     return false;
                 }
-                if (result.ErrorCode == 0 && result.Result != null)
+                if (result != null && result.ErrorCode == 0 && result.Result != null)
                 {
                     SRTStream stream = result.Result as SRTStream;
                     if (stream != null)

@@ -104,7 +104,7 @@ public class RenameDialog : SRTPage, System.Web.SessionState.IRequiresSessionSta
                     else
                     {
                         int iLastSlash = FileName.LastIndexOf('/');
-                        this.From.Text = FileName.Substring(iLastSlash + 1);
+                        this.From.Text = HttpUtility.HtmlEncode(FileName.Substring(iLastSlash + 1));
 
                         this.Session["RenameOrigin"] = FileName;
                     }
@@ -133,7 +133,7 @@ public class RenameDialog : SRTPage, System.Web.SessionState.IRequiresSessionSta
             try
             {
                 String origin = (String)this.Session["RenameOrigin"];
-                if (origin != null && !String.IsNullOrEmpty(RenameTo.Text))
+                if (origin != null && !String.IsNullOrEmpty(RenameTo.Text.Trim()))
                 {
                     String to = this.RenameTo.Text.Trim();
 

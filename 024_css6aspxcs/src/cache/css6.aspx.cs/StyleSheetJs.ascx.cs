@@ -75,6 +75,7 @@ public class StyleSheetJs : System.Web.UI.UserControl
     private static bool IsImageExtension(string extension)
     {
         string mimeType = System.Web.MimeMapping.GetMimeMapping("file." + extension);
-        return mimeType != null && mimeType.StartsWith("image/", StringComparison.OrdinalIgnoreCase);
+        return mimeType != null && mimeType.StartsWith("image/", StringComparison.OrdinalIgnoreCase)
+            && !mimeType.StartsWith("image/svg", StringComparison.OrdinalIgnoreCase);
     }
 }

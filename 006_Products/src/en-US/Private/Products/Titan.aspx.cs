@@ -45,7 +45,7 @@ public class MailArmourMessage : SRTPage, System.Web.SessionState.IRequiresSessi
             GetMailArmourInfo();
             string EmailSubjectValue = sEmailSubject;
             string EmailFormat = sEmailFormat;
-            EmailSubject.Text = EmailSubjectValue;
+            EmailSubject.Text = HttpUtility.HtmlEncode(EmailSubjectValue);
             if (EmailFormat != "rtf")
             {
                 RTFSection.Visible = false;
@@ -88,10 +88,10 @@ public class MailArmourMessage : SRTPage, System.Web.SessionState.IRequiresSessi
                     EmailExpires.Text = (string)r["Expires"];
                     EmailSent.Text = (string)r["EmailDate"];
                     EmailTo.Text = (string)Session["EmailTo"];
-                    EmailFrom.Text = (string)r["SenderName"]
+                    EmailFrom.Text = HttpUtility.HtmlEncode((string)r["SenderName"]
                         + " ["
                         + (string)r["EmailFrom"]
-                        + "]";
+                        + "]");
                     sEmailSubject = (string)r["EmailSubject"];
                     sEmailFormat = (string)r["EmailFormat"];
 
@@ -122,14 +122,14 @@ public class MailArmourMessage : SRTPage, System.Web.SessionState.IRequiresSessi
 
                             HtmlTableCell c1 = new HtmlTableCell();
                             c1.InnerHtml =
-                                "<a href='" + hrefopennow + "'>" + fileName + "</a>";
+                                "<a href='" + HttpUtility.HtmlEncode(hrefopennow) + "'>" + HttpUtility.HtmlEncode(fileName) + "</a>";
                             tr.Cells.Add(c1);
                             HtmlTableCell c2 = new HtmlTableCell();
                             c2.InnerText = attachList[i++];
                             tr.Cells.Add(c2);
                             HtmlTableCell c3 = new HtmlTableCell();
                             c3.InnerHtml =
-                                "<a href='" + hrefsave + "'>Save</a> or <a href='" + hrefopennow + "'>Open</a>";
+                                "<a href='" + HttpUtility.HtmlEncode(hrefsave) + "'>Save</a> or <a href='" + HttpUtility.HtmlEncode(hrefopennow) + "'>Open</a>";
                             tr.Cells.Add(c3);
                             attachTable.Rows.Add(tr);
                             i++;
@@ -147,6 +147,7 @@ public class MailArmourMessage : SRTPage, System.Web.SessionState.IRequiresSessi
         catch (Exception ex)
         {
             LogException(ex);
+            MailArmourError.Visible = true;
         }
     }
 

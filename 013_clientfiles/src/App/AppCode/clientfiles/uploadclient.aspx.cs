@@ -79,7 +79,7 @@ public partial class UploadClient : SRTPage, System.Web.SessionState.IRequiresSe
 		    if (string.IsNullOrEmpty(directory))
 			    return null;
 
-		    directory = this.Server.UrlPathEncode(directory);
+		    directory = this.Server.UrlEncode(directory);
 
 		    // Create link to uploadfile.aspx
 		    string query = "path=" + directory + "&session=" + SRTSession;
