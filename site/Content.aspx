@@ -118,7 +118,7 @@
     </table>
     <div class="logonfooter">
       <asp:Localize ID="FooterMessageStart" runat="server" Text="Powered by " />
-      <asp:HyperLink ID="BRADETOLink" runat="server" NavigateUrl="http://www.vendor.example/products/cornerstone/" Text="Cornerstone MFT" />
+      <asp:HyperLink ID="SRTLink" runat="server" NavigateUrl="http://www.vendor.example/products/cornerstone/" Text="Cornerstone MFT" />
       <asp:Localize ID="FooterMessageEnd" runat="server" Text="." />
     </div>
     <telerik:RadWindowManager ID="RadWindowManager" runat="server">

@@ -13,7 +13,7 @@ using System.Web.Script.Serialization;
 internal struct FileItemInfo
 {
     private string _path;
-    private int _attributes;
+    private int _behavior;
     private string _permissions;
     internal string Path
     {
@@ -26,15 +26,15 @@ internal struct FileItemInfo
             this._path = value;
         }
     }
-    internal int Attributes
+    internal int Behavior
     {
         get
         {
-            return this._attributes;
+            return this._behavior;
         }
         set
         {
-            this._attributes = value;
+            this._behavior = value;
         }
     }
     internal string Permissions
@@ -110,7 +110,7 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
     protected HtmlGenericControl UploadErrorMsg;
     protected HtmlTableCell tdFile;
     protected Localize FooterMessageStart;
-    protected HyperLink BRADETOLink;
+    protected HyperLink SRTLink;
     protected Localize FooterMessageEnd;
     protected RadWindow RenameDialog;
     protected RadWindow NewFolderDialog;
@@ -283,8 +283,8 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
                     if (fs != null)
                     {
                         //get the startup directory from server if isn't stored already
-                        String crt = SRTSession;
-                        fs.GetCWD(crt, out sCurRemoteDir);
+                        String session = SRTSession;
+                        fs.GetCWD(session, out sCurRemoteDir);
                         if (String.IsNullOrEmpty(sCurRemoteDir))
                         {
                             sCurRemoteDir = "/";
@@ -330,7 +330,7 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
                     HiddenField behaviorData = (item.FindControl("RemoteContentBehavior")) as HiddenField;
                     FileItemInfo info = new FileItemInfo();
                     info.Path = this.ConcatenatePathToCurDir(namePath.Text);
-                    info.Attributes = Convert.ToInt32(behaviorData.Value);
+                    info.Behavior = Convert.ToInt32(behaviorData.Value);
                     remoteSelectedPath.Add(info);
                 }
             }
@@ -363,16 +363,16 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
             IServer sv = SRTServer;
             FileSystem fs = sv.CreateFileSystem() as FileSystem;
             string perm = "RWADNMRLI";
-            String crt = SRTSession;
+            String session = SRTSession;
             int error = 0;
-            if ((fs == null) || (String.IsNullOrEmpty(crt)))
+            if ((fs == null) || (String.IsNullOrEmpty(session)))
             {
                 perm = "---------";
             }
 
             if (fs != null)
             {
-                fs.GetPermissions(crt, this.GetCurrentRemoteDirectory(), out perm);
+                fs.GetPermissions(session, this.GetCurrentRemoteDirectory(), out perm);
             }
 
             if (error == 0)
@@ -392,10 +392,10 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
 
             foreach (FileItemInfo fiInfo in itemsSelected)
             {
-                error = fs.GetPermissions(crt, fiInfo.Path, out perm);
+                error = fs.GetPermissions(session, fiInfo.Path, out perm);
                 if (String.IsNullOrEmpty(perm))
                 {
-                    fs.GetPermissions(crt, this.GetCurrentRemoteDirectory(), out perm);
+                    fs.GetPermissions(session, this.GetCurrentRemoteDirectory(), out perm);
                 }
 
                 if (error == 0)
@@ -480,10 +480,10 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
         {
             IServer sv = SRTServer;
             FileSystem fs = sv.CreateFileSystem() as FileSystem;
-            String crt = SRTSession;
+            String session = SRTSession;
             if (fs != null)
             {
-                fs.GetPermissions(crt, sFileSpec, out perm);
+                fs.GetPermissions(session, sFileSpec, out perm);
             }
         }
         catch (Exception ex)
@@ -790,7 +790,7 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
                 foreach (FileItemInfo fileInfo in selection)
                 {
                     string itemPath = fileInfo.Path;
-                    if ((fileInfo.Attributes & 1) == 1)
+                    if ((fileInfo.Behavior & 1) == 1)
                     {
                         error = this.SRTFileSystem.DeleteFolder(this.SRTSession, itemPath, Convert.ToInt32(force));
                     }
@@ -832,7 +832,7 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
         }
     }
 
-    private void GoUpOnLevel()
+    private void GoUpOneLevel()
     {
         try
         {
@@ -928,7 +928,7 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
                         break;
                     case GoUpButton:
                         {
-                            GoUpOnLevel();
+                            GoUpOneLevel();
                         }
                         break;
                     case DeleteButton:

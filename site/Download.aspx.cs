@@ -61,7 +61,7 @@ public partial class Download : SRTPage, System.Web.SessionState.IRequiresSessio
                         {
                             Response.ContentType = "";
                         }
-                        string possPath = name;
+                        string fileName = name;
                         name = HttpUtility.UrlPathEncode(name);
                         if (string.IsNullOrEmpty(name))
                         {
@@ -71,7 +71,7 @@ public partial class Download : SRTPage, System.Web.SessionState.IRequiresSessio
                         //IE7/8 get an escaped file name
                         if (Request.Browser.Browser == "IE" && (Request.Browser.Version == "7.0" || Request.Browser.Version == "8.0"))
                         {
-                            contentDisposition = "attachment; filename=" + Uri.EscapeDataString(possPath);
+                            contentDisposition = "attachment; filename=" + Uri.EscapeDataString(fileName);
                         }
                         else
                         {
@@ -81,7 +81,7 @@ public partial class Download : SRTPage, System.Web.SessionState.IRequiresSessio
                             }
                             else
                             {
-                                contentDisposition = "attachment; filename*=UTF-8''" + Uri.EscapeDataString(possPath);
+                                contentDisposition = "attachment; filename*=UTF-8''" + Uri.EscapeDataString(fileName);
                             }
                         }
 

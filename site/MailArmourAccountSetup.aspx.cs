@@ -66,9 +66,9 @@ public partial class MailArmourAccountSetup : SRTPage
                 return;
             }
 
-            string strSecPhraseTest = "";
+            string strUserOptions = "";
 
-            iErrorCode = MailArmourSetupAccount(AccountEmailAddress.Text, AccountPassword.Text, AccountSecurityPhrase.Text, strSecPhraseTest, false);
+            iErrorCode = MailArmourSetupAccount(AccountEmailAddress.Text, AccountPassword.Text, AccountSecurityPhrase.Text, strUserOptions, false);
 
             if (iErrorCode == 0)
             {

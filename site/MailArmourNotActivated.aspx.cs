@@ -12,7 +12,7 @@ public class MailArmourNotActivated : global::SRTPage, global::System.Web.Sessio
     }
 
     protected void Page_Load(object sender, global::System.EventArgs e) {
-        global::SRT.Titan.Interop.IServer bradetoServer = base.SRTServer;
+        global::SRT.Titan.Interop.IServer server = base.SRTServer;
     }
 
     protected override bool RequiresLogon() {

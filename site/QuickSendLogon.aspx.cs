@@ -36,7 +36,7 @@ public class QuickLinkLogon : SRTPage, System.Web.SessionState.IRequiresSessionS
     {
         try
         {
-            IServer bradetoServer = SRTServer;
+            IServer server = SRTServer;
 			 int result = base.QuickLinkLogon(this.PassWord.Text, false);
             if (result == 0)
             {
@@ -50,7 +50,7 @@ public class QuickLinkLogon : SRTPage, System.Web.SessionState.IRequiresSessionS
             }
             else
             {
-                LogonErrorMessage.Text = bradetoServer.GetErrorMessage(result);
+                LogonErrorMessage.Text = server.GetErrorMessage(result);
 				LogonErrorMessage.Enabled=true;
                 LogonErrorMessage.Visible = true;
             }

@@ -41,7 +41,7 @@ public class StyleSheetJs : System.Web.UI.UserControl
     {            
     }
 
-    protected string WriteBrandedLogFile(string strImageData)
+    protected string WriteBrandedLogoFile(string strImageData)
     {
         Regex regex = new Regex("data:image/(\\w+);base64,(.*)");
         Match m = regex.Match(strImageData);
