@@ -790,7 +790,7 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
                 foreach (FileItemInfo fileInfo in selection)
                 {
                     string itemPath = fileInfo.Path;
-                    if ((fileInfo.Behavior & 1) == 1)
+                    if ((fileInfo.Behavior & FileElement.folderBehavior) == FileElement.folderBehavior)
                     {
                         error = this.SRTFileSystem.DeleteFolder(this.SRTSession, itemPath, Convert.ToInt32(force));
                     }

@@ -24,7 +24,7 @@ public partial class Download : SRTPage, System.Web.SessionState.IRequiresSessio
                     FileElement elt = RemoteContentProvider.GetFileElement(this, path);
                     if (elt != null)
                     {
-                        if ((elt.Behavior & 1) == 1)
+                        if ((elt.Behavior & FileElement.folderBehavior) == FileElement.folderBehavior)
                         {
                             result = fs.OpenFolderStream(base.SRTSession, path);
                         }
