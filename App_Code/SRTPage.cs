@@ -173,7 +173,7 @@ public class SRTPage : System.Web.UI.Page
 
         try
         {
-            IServiceProvider isp = HttpContext.Current as IServiceProvider;
+            IServiceProvider isp = HttpContext.Current;
 
             if (isp != null)
             {

@@ -394,12 +394,12 @@ private FileSystemInfo GetFileItem( string path )
 		DirectoryInfo di = new DirectoryInfo( path );
 		if( di.Exists )
 		{
-			fsi = (FileSystemInfo)di;
+			fsi = di;
 		}
 	}
 	else
 	{
-		fsi = (FileSystemInfo)fi;
+		fsi = fi;
 	}
 
 	return fsi;

@@ -279,7 +279,7 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
                 if (String.IsNullOrEmpty(sCurRemoteDir))
                 {
                     IServer sv = SRTServer;
-                    FileSystem fs = sv.CreateFileSystem() as FileSystem;
+                    FileSystem fs = sv.CreateFileSystem();
                     if (fs != null)
                     {
                         //get the startup directory from server if isn't stored already
@@ -361,7 +361,7 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
             behaviors.addFolder = (count == 0);
 
             IServer sv = SRTServer;
-            FileSystem fs = sv.CreateFileSystem() as FileSystem;
+            FileSystem fs = sv.CreateFileSystem();
             string perm = "RWADNMRLI";
             String session = SRTSession;
             int error = 0;
@@ -379,11 +379,11 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
             {
                 if (!String.IsNullOrEmpty(perm) && perm.Length >= 9)
                 {
-                    if (behaviors.addFolder is bool && ((bool)behaviors.addFolder) == true)
+                    if (behaviors.addFolder == true)
                     {
                         behaviors.addFolder = perm[5] != '-';
                     }
-                    if (behaviors.addFile is bool && ((bool)behaviors.addFile) == true)
+                    if (behaviors.addFile == true)
                     {
                         behaviors.addFile = perm[1] != '-';
                     }
@@ -402,19 +402,19 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
                 {
                     if (!String.IsNullOrEmpty(perm) && perm.Length >= 9)
                     {
-                        if ((behaviors.delete is bool) && ((bool)behaviors.delete) && (perm[3] == '-'))
+                        if ((behaviors.delete == true) && (perm[3] == '-'))
                         {
                             behaviors.delete = false;
                         }
-                        if ((behaviors.download is bool) && ((bool)behaviors.download) && (perm[0] == '-'))
+                        if ((behaviors.download == true) && (perm[0] == '-'))
                         {
                             behaviors.download = false;
                         }
-                        if ((behaviors.rename is bool) && ((bool)behaviors.rename) && (perm[4] == '-'))
+                        if ((behaviors.rename == true) && (perm[4] == '-'))
                         {
                             behaviors.rename = false;
                         }
-                        if ((behaviors.move is bool) && ((bool)behaviors.move) && (perm[4] == '-'))
+                        if ((behaviors.move == true) && (perm[4] == '-'))
                         {
                             behaviors.move = false;
                         }
@@ -479,7 +479,7 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
         try
         {
             IServer sv = SRTServer;
-            FileSystem fs = sv.CreateFileSystem() as FileSystem;
+            FileSystem fs = sv.CreateFileSystem();
             String session = SRTSession;
             if (fs != null)
             {
@@ -552,28 +552,28 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
             Behaviors behaviors = GetSelectedBehavior();
 
             RadToolBarItem tbItem = GetToolbarButton(DeleteButton);
-            tbItem.Enabled = (behaviors.delete is bool) && ((bool)behaviors.delete);
+            tbItem.Enabled = behaviors.delete == true;
 
             tbItem = GetToolbarButton(DownloadButton);
-            tbItem.Enabled = (behaviors.download is bool) && ((bool)behaviors.download);
+            tbItem.Enabled = behaviors.download == true;
 
             tbItem = GetToolbarButton(RenameButton);
-            tbItem.Enabled = (behaviors.rename is bool) && ((bool)behaviors.rename);
+            tbItem.Enabled = behaviors.rename == true;
 
             tbItem = GetToolbarButton(MoveButton);
-            tbItem.Enabled = (behaviors.move is bool) && ((bool)behaviors.move);
+            tbItem.Enabled = behaviors.move == true;
 
             tbItem = GetToolbarButton(PropertyButton);
-            tbItem.Enabled = (behaviors.properties is bool) && ((bool)behaviors.properties);
+            tbItem.Enabled = behaviors.properties == true;
 
             tbItem = GetToolbarButton(UploadButton);
-            tbItem.Enabled = (behaviors.addFile is bool) && ((bool)behaviors.addFile);
+            tbItem.Enabled = behaviors.addFile == true;
 
             tbItem = GetToolbarButton(UploadClientButton);
-            tbItem.Enabled = (behaviors.addFile is bool) && ((bool)behaviors.addFile);
+            tbItem.Enabled = behaviors.addFile == true;
 
             tbItem = GetToolbarButton(NewFolderButton);
-            tbItem.Enabled = (behaviors.addFolder is bool) && ((bool)behaviors.addFolder);
+            tbItem.Enabled = behaviors.addFolder == true;
         }
         catch (Exception ex)
         {

@@ -36,9 +36,9 @@ public class global_asax : System.Web.HttpApplication {
                 ConnectionContext active = SRTPage.GetActiveConnection();
                 if (active != null)
                 {
-                    IServer srv = ((IConnectionContext)active).Server;
+                    IServer srv = active.Server;
                     FileSystem fs = srv.CreateFileSystem();
-                    ((ISRTFileSystem)fs).Logoff(cookie);
+                    fs.Logoff(cookie);
                 }
                 Session.Remove("UsersHomeDir");
                 Session.Remove("CurRemoteDir");

@@ -28,7 +28,7 @@ public partial class Logon : SRTPage
 
 			if (server != null)
 			{
-				string noautocomplete = ((IParams)server.Params)["WebUINoAutoComplete"];
+				string noautocomplete = server.Params["WebUINoAutoComplete"];
 
 				if (noautocomplete == "1")
 					form1.Attributes.Add("autocomplete", "off");
@@ -65,7 +65,7 @@ public partial class Logon : SRTPage
 				if (string.IsNullOrEmpty(ipAdress))
 					ipAdress = "";
 
-				IServerAPIResult result = ((ISRTFileSystem)fileSystem).Logon(username, password, ipAdress, "");
+				IServerAPIResult result = fileSystem.Logon(username, password, ipAdress, "");
 
 				if (result.ErrorCode == 0)
 				{

@@ -157,7 +157,7 @@ public class MailArmourMessage : SRTPage, System.Web.SessionState.IRequiresSessi
         try
         {
             Session["DownloadMimeType"] = "application/octet-stream";
-            Session["DownloadItem"] = (string)Session["QuickLink"];
+            Session["DownloadItem"] = Session["QuickLink"];
             System.Web.UI.ScriptManager.RegisterStartupScript(Page, GetType(), "download",
                 "reloadDownloadFrame();", true);
 

@@ -42,7 +42,7 @@ public class QuickSend : SRTPage, System.Web.SessionState.IRequiresSessionState
         try
         {
             Session["DownloadMimeType"] = "application/octet-stream";
-            Session["DownloadItem"] = (string)Session["QuickLink"];
+            Session["DownloadItem"] = Session["QuickLink"];
             System.Web.UI.ScriptManager.RegisterStartupScript(Page, GetType(), "download", "reloadDownloadFrame();", true);
         }
         catch (Exception ex)

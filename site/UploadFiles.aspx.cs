@@ -114,17 +114,17 @@ public class SaveFileThread
             int partitionCount = 1;
             for (int i = 0; i < coll.AllKeys.Length; i++)
             {
-                if (string.Compare(coll.AllKeys[i], Convert.ToString("partitionIndex"), true) == 0)
+                if (string.Compare(coll.AllKeys[i], "partitionIndex", true) == 0)
                 {
                     string[] values = coll.GetValues(coll.AllKeys[i]);
                     partitionIndex = Convert.ToInt32(values[0]);
                 }
-                if (string.Compare(coll.AllKeys[i], Convert.ToString("partitionCount"), true) == 0)
+                if (string.Compare(coll.AllKeys[i], "partitionCount", true) == 0)
                 {
                     string[] values = coll.GetValues(coll.AllKeys[i]);
                     partitionCount = Convert.ToInt32(values[0]);
                 }
-                if (string.Compare(coll.AllKeys[i], Convert.ToString("relativePath"), true) == 0)
+                if (string.Compare(coll.AllKeys[i], "relativePath", true) == 0)
                 {
                     string[] values = coll.GetValues(coll.AllKeys[i]);
                     fileName = values[0];
