@@ -434,7 +434,6 @@ public class SRTPage : System.Web.UI.Page
             userIP = HttpContext.Current.Request.UserHostAddress;
 
           IServerAPIResult result = fs.Logon("", "", userIP, sValidate);
-          int code = result.ErrorCode;
           if (result.ErrorCode == 5011)
             Response.Redirect("~/WebUINotActivated.aspx", false);
         }
@@ -484,7 +483,6 @@ public class SRTPage : System.Web.UI.Page
 				}
 				else if (result.ErrorCode == 5010)
 				{
-					string currentPage = Request.ServerVariables["PATH_INFO"];
 					Response.Redirect("~/QuickSendLogon.aspx?ReturnUrl=" + Request.ServerVariables["PATH_INFO"], false);
 				}
 				else if (result.ErrorCode == 5011)
@@ -601,7 +599,6 @@ public class SRTPage : System.Web.UI.Page
                 }
                 else if (result.ErrorCode == 5010)
                 {
-                    string currentPage = Request.ServerVariables["PATH_INFO"];
                     Response.Redirect("~/MailArmour.aspx?ReturnUrl=" + Request.ServerVariables["PATH_INFO"], false);
                 }
                 else if (result.ErrorCode == 5011)
@@ -660,7 +657,6 @@ public class SRTPage : System.Web.UI.Page
                 }
                 else if (result.ErrorCode == 5010)
                 {
-                    string currentPage = Request.ServerVariables["PATH_INFO"];
                     Response.Redirect("~/MailArmour.aspx?ReturnUrl=" + Request.ServerVariables["PATH_INFO"], false);
                 }
                 else if (result.ErrorCode == 5011)

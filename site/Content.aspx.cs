@@ -278,8 +278,7 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
                 sCurRemoteDir = (string)this.Session["CurRemoteDir"];
                 if (String.IsNullOrEmpty(sCurRemoteDir))
                 {
-                    IServer sv = SRTServer;
-                    FileSystem fs = sv.CreateFileSystem();
+                    FileSystem fs = SRTServer.CreateFileSystem();
                     if (fs != null)
                     {
                         //get the startup directory from server if isn't stored already
@@ -360,8 +359,7 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
             behaviors.addFile = (count == 0 && uploadDir.Length == 0);
             behaviors.addFolder = (count == 0);
 
-            IServer sv = SRTServer;
-            FileSystem fs = sv.CreateFileSystem();
+            FileSystem fs = SRTServer.CreateFileSystem();
             string perm = "RWADNMRLI";
             String session = SRTSession;
             int error = 0;
@@ -478,8 +476,7 @@ public class Content : SRTPage, System.Web.SessionState.IRequiresSessionState
         String perm = "---------";
         try
         {
-            IServer sv = SRTServer;
-            FileSystem fs = sv.CreateFileSystem();
+            FileSystem fs = SRTServer.CreateFileSystem();
             String session = SRTSession;
             if (fs != null)
             {

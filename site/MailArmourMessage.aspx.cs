@@ -43,25 +43,22 @@ public class MailArmourMessage : SRTPage, System.Web.SessionState.IRequiresSessi
             String MailArmourId = (String) Session["MailArmourID"];
             MailArmourError.Visible = false;
             GetMailArmourInfo();
-            string EmailSubjectValue = sEmailSubject;
-            string EmailFormat = sEmailFormat;
-            EmailSubject.Text = HttpUtility.HtmlEncode(EmailSubjectValue);
-            if (EmailFormat != "rtf")
+            EmailSubject.Text = HttpUtility.HtmlEncode(sEmailSubject);
+            if (sEmailFormat != "rtf")
             {
                 RTFSection.Visible = false;
             }
-            if (EmailFormat == "txt")
+            if (sEmailFormat == "txt")
             {
                 this.emailMessage.Attributes["src"] = "/rest/adhoc.MailArmour/" + MailArmourId + "?filetype=\"emailbody\"&emailformat=\"txt\"&SRTSession=" + GetSRTSession();
             }
-            else if (EmailFormat == "rtf")
+            else if (sEmailFormat == "rtf")
             {
                 emailMessage.Visible = false;
             }
             else
             {
-                string p = "/rest/adhoc.MailArmour/" + MailArmourId + "?filetype=\"emailbody\"&emailformat=\"html\"&SRTSession=" + GetSRTSession();
-                this.emailMessage.Attributes["src"] = p;
+                this.emailMessage.Attributes["src"] = "/rest/adhoc.MailArmour/" + MailArmourId + "?filetype=\"emailbody\"&emailformat=\"html\"&SRTSession=" + GetSRTSession();
             } 
 
         }
@@ -99,12 +96,10 @@ public class MailArmourMessage : SRTPage, System.Web.SessionState.IRequiresSessi
                     string attachments = (string)r["Attachments"];
                     if (attachments != null && attachments.Length > 0)
                     {
-                        string attachitems = attachments;
-                        string[] attachList = attachitems.Split('|');
+                        string[] attachList = attachments.Split('|');
                         // we have em so loop thru em.
                         // write them out to the table
                         int i = 0;
-                        int rows = 0;
                         while (i < attachList.Length)
                         {
                             HtmlTableRow tr = new HtmlTableRow();
@@ -133,7 +128,6 @@ public class MailArmourMessage : SRTPage, System.Web.SessionState.IRequiresSessi
                             tr.Cells.Add(c3);
                             attachTable.Rows.Add(tr);
                             i++;
-                            rows++;
                         }
                     }
                     else

@@ -149,8 +149,7 @@ public class MailArmourResetRequest : global::SRTPage, global::System.Web.Sessio
             global::SRT.Titan.Interop.IServer server = SRTServer;
             int result = MailArmourResetPasswordRequest(EmailAddress.Text);
             if (result == 0) {
-                string sentPage = "~/MailArmourResetRequestSent.aspx";
-                Response.Redirect(sentPage);
+                Response.Redirect("~/MailArmourResetRequestSent.aspx");
             } else {
                 ErrorMessage.Text = server.GetErrorMessage(result);
                 ErrorMessage.Enabled = true;

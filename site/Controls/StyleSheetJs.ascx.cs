@@ -63,8 +63,7 @@ public class StyleSheetJs : System.Web.UI.UserControl
             }
 
             // return out the image path
-            string imagePath = "/Images/" + newImageFileName;
-            return imagePath;
+            return "/Images/" + newImageFileName;
         }
 
         return "App_Themes/main/Images/applogonheader.gif";
