@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 using SRT.Titan.Interop;
 /// <summary>
-/// Summary description for TestdataRow
+/// Summary description for TestDataRow
 /// </summary>
 public class TestDataRow : DataRecord
 {

@@ -27,7 +27,7 @@ using System.Runtime.Remoting;
 
 
 /// <summary>
-///BrandingPreview 的摘要说明
+/// Summary description for BrandingPreview
 ///</summary>
 public class BrandingPreview : global::SRTPage, global::System.Web.SessionState.IRequiresSessionState {
     
